@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlayVideo : MonoBehaviour
+{
+	#region CB
+	void OnMouseDown()
+	{
+	}
+	#endregion
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ThanksPopup : MonoBehaviour
+{
+	
+	#region CB
+	void OnMouseDown()
+	{
+		gameObject.transform.parent.gameObject.SetActive(false);
+	}
+	#endregion
+}
