@@ -13,6 +13,11 @@ public static class Notifications
 		NotificationsAndroid.ClearAll(true);
 	}
 
+	public static void Log(string message)
+	{
+		Debug.Log(message);
+	}
+
 	public static void Set()
 	{		
 		Init();
