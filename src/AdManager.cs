@@ -44,6 +44,7 @@ public class AdManager : MonoBehaviour
         // Survives scene loads; static callers such as AdMobUniversal reach it through instance.
         DontDestroyOnLoad(gameObject);
         instance = this;
+        AdMobUniversal.Init(publisherId);
 
         MoPubUniversal.RequestInterstitial(entryInterstitial);
         MoPubUniversal.RequestVideoInterstitial(videoId);

@@ -26,6 +26,7 @@ public class Loader : MonoBehaviour
         MoPubUniversal.Init();
         ShopManager.Init();
         RatingManager.Init();
+        AnalyticsManager.Init();
 
 #if UNITY_ANDROID
         RatingManager.Init();

@@ -16,6 +16,7 @@ public class MenuController : MonoBehaviour
 			AdManager.CreateBanner();
 
 		MoPubUniversal.RequestInterstitial(AdManager.gameInterstitial);
+		AnalyticsManager.EnteredMenu();
     }
     
 

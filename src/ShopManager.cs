@@ -48,7 +48,7 @@ public class ShopManager : MonoBehaviour
 	{
 		if(obj)
 		{
-			if(Unibiller.GetPurchaseCount("com.zensazo_entertainment.worldcupfootball2014.noads") == 1)
+			if(Unibiller.GetPurchaseCount("com.zensazo_entertainment.deadshooter.allslots") == 1)
 			{
 				PlayerPrefs.SetInt("Buy",1);
 			}

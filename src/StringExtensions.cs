@@ -50,12 +50,13 @@ public static class StringExtensions
 			
 			if(foundNewLine)
 			{
-				lastNewLine = foundNewLineAt;
+				lastNewLine = foundNewLineAt + 1;
 			}
 			else 
 			{
 				sb.Insert(lastNewLine + fitLength - 1, "-\n");
-				lastNewLine += fitLength;
+				lastNewLine += fitLength + 1;
+				length = sb.Length;
 			}
 		}
 		return sb.ToString();

@@ -58,6 +58,11 @@ public class SwipeVolume : MonoBehaviour {
 		SetIndicatorForCurrentVolume();
 	}
 	
+	void OnMouseDrag()
+	{
+		OnTouchDrag();
+	}
+	
 	void OnTouchUp()
 	{
 	}
