@@ -8,12 +8,10 @@ using UnityEngine;
 
 public static class GoogleAnalyticsManager
 {
-    public static string trackingId;
     public static string screen;
 
     public static void Init(string trackingId)
     {
-        GoogleAnalyticsManager.trackingId = trackingId;
         UnityEngine.Debug.Log("Analytics started: " + trackingId);
     }
 
@@ -31,11 +29,9 @@ public static class GoogleAnalyticsManager
 
 public static class RatingAndroid
 {
-    public static string callbackName;
-
+    /// <summary>The plug-in would answer that object; the stand-in sends nothing back.</summary>
     public static void SetCallbackName(string name)
     {
-        callbackName = name;
     }
 
     public static bool Show(string shopType, string productId)
