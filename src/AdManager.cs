@@ -120,13 +120,15 @@ public class AdManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlocks only while ads are on; after a purchase RequestAgain stays a no-op.
+    /// Unlocks and requests the game interstitial again only while ads are on; after a purchase
+    /// RequestAgain stays a no-op.
     /// </summary>
     private void Req()
     {
         if (PlayerPrefs.GetInt("Buy", 0) != 1)
         {
             locked = false;
+            AdMobUniversal.RequestInterstitial(gameInterstitial);
         }
     }
 

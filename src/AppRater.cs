@@ -66,6 +66,7 @@ public class AppRater : MonoBehaviour
 
     void YesRate()
     {
+        Global.Back -= Leater;
         Rated();
 
         if (GoRate != null) GoRate();
@@ -75,6 +76,7 @@ public class AppRater : MonoBehaviour
 
     void NoRate()
     {
+        Global.Back -= Leater;
         Rated();
 
         Thanks.SetActive(true);

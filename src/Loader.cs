@@ -28,9 +28,6 @@ public class Loader : MonoBehaviour
         RatingManager.Init();
         AnalyticsManager.Init();
 
-#if UNITY_ANDROID
-        RatingManager.Init();
-#endif
         Debug.Log("DEB 1");
 
         if (VideoPlayer.Play != null) VideoPlayer.Play();
@@ -91,7 +88,7 @@ public class Loader : MonoBehaviour
         {
             while (!MoPubUniversal.IsInterstitialReady(AdManager.entryInterstitial) && timeout > 0f)
             {
-                while (timeout > 0f)
+                if (timeout > 0f)
                 {
                     timeout -= Time.deltaTime;
                     yield return null;

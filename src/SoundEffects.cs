@@ -34,7 +34,7 @@ public class SoundEffects : MonoBehaviour {
 		comboint+=1;
 		combowait = 3;
 		// Only every fifth combo hit within the window plays a special clip.
-		if(comboint % 5 == 0)
+		if(comboint % 5 == 0 && specialcombo.Length > 0)
         {
 			int newone = randomCombo(UnityEngine.Random.Range(0, specialcombo.Length));
 			lastcombo = newone;
@@ -44,9 +44,8 @@ public class SoundEffects : MonoBehaviour {
 	}
 	int randomCombo(int ints)
 	{
-		// Rerolls until the index differs from the last one; with a single clip this never
-		// returns.
-		if (ints == lastcombo)
+		// Rerolls until the index differs from the last one; a single clip is played again.
+		if (ints == lastcombo && specialcombo.Length > 1)
 		{
 
 			return randomCombo(UnityEngine.Random.Range(0, specialcombo.Length));

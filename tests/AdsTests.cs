@@ -95,5 +95,8 @@ public class AdsTests : Scene
         Host.Frame();
         Assert.False(AdMobUniversal.IsInterstitialReady());
         Assert.True(Locked(ads));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Host.Seconds(31);
+        Assert.True(AdMobUniversal.IsInterstitialReady());
     }
 }

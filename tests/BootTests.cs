@@ -39,6 +39,23 @@ public class BootTests : Scene
     }
 
     [Fact]
+    public void AnEntryAdLoadedAfterMainmenuShowsWithoutWaitingOutTheTimeout()
+    {
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Make<Loader>(l => l.loading = Text());
+        Make<AdManager>();
+        Host.Frame();
+        MIVEFEN.Other.Info.PrivacyPolicy.Close();
+        Host.Seconds(1);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        MoPubUniversal.RequestInterstitial(AdManager.entryInterstitial);
+        Host.Seconds(3.5f);
+
+        Assert.True(Logged("MoPub shows interstitial " + AdManager.entryInterstitial));
+        Assert.True(Loader.instance == null);
+    }
+
+    [Fact]
     public void TheBootWaitsForThePrivacyPopup()
     {
         Make<Loader>(l => l.loading = Text());

@@ -33,6 +33,12 @@ public class InGameTests : Scene
         Host.Seconds(3.1f);
         effects.ComboSound();
         Assert.Equal(2, Host.log.Count);
+
+        effects.specialcombo = new[] { new AudioClip { name = "one" } };
+        for (int i = 0; i < 10; i++) effects.ComboSound();
+        Assert.Equal(2, Host.log.FindAll(l => l == "Plays one at volume 1").Count);
+        effects.specialcombo = new AudioClip[0];
+        for (int i = 0; i < 5; i++) effects.ComboSound();
     }
 
     [Fact]

@@ -57,7 +57,10 @@ public class RatingTests : Scene
         Assert.Null(Global.Back);
         Assert.Equal("AllSky", Application.loadedLevelName);
 
-        Click(Button(Rater("null"), "YesRate"));
+        var yes = Rater("null");
+        yes.gameObject.SendMessage("Show");
+        Click(Button(yes, "YesRate"));
+        Assert.Null(Global.Back);
         Assert.Equal("AllSky", Application.loadedLevelName);
         Assert.Equal(1, PlayerPrefs.GetInt("rated"));
     }
@@ -75,7 +78,9 @@ public class RatingTests : Scene
         Host.Frame();
         Assert.False(final.ButtonShop.activeSelf);
 
+        rater.gameObject.SendMessage("Show");
         Click(Button(rater, "NoRate"));
+        Assert.Null(Global.Back);
         Assert.Equal(1, PlayerPrefs.GetInt("rated"));
         Assert.True(rater.Thanks.activeSelf);
         Assert.False(rater.Main.activeSelf);
