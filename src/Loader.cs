@@ -88,11 +88,8 @@ public class Loader : MonoBehaviour
         {
             while (!MoPubUniversal.IsInterstitialReady(AdManager.entryInterstitial) && timeout > 0f)
             {
-                if (timeout > 0f)
-                {
-                    timeout -= Time.deltaTime;
-                    yield return null;
-                }
+                timeout -= Time.deltaTime;
+                yield return null;
             }
         }
 
