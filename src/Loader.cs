@@ -6,7 +6,7 @@ public class Loader : MonoBehaviour
 {
     public TextMesh loading;
 
-    private bool brik;
+    private bool privacyPolicyClosed;
 
     public static GameObject instance;
 
@@ -43,7 +43,7 @@ public class Loader : MonoBehaviour
 
     void OnClose(bool b)
     {
-        brik = true;
+        privacyPolicyClosed = true;
     }
 
     void Start()
@@ -64,7 +64,7 @@ public class Loader : MonoBehaviour
 
     IEnumerator Load()
     {
-        while (!brik)
+        while (!privacyPolicyClosed)
         {
             yield return null;
         }
