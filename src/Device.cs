@@ -41,7 +41,7 @@ public static class Device
     {
         // Always the long side over the short side, so at least 1 in either orientation.
         screenAspectRaw = Screen.width > Screen.height ? 
-            (float)Screen.width / (float)Screen.height : (float)Screen.height / (float)Screen.width;
+            (float)Screen.width / Screen.height : (float)Screen.height / Screen.width;
 
         // Landscape gives the raw ratio; portrait gives its inverse, e.g. 1080x1920 gives 0.5625.
         uiRange = Screen.width > Screen.height ? 
