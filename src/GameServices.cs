@@ -117,10 +117,8 @@ public static class GameServices
         // Kept even when sent, so a later sign-in resends the same value.
         lastScoreVal = val;
 
-        var id = leaderboardID;
-
         if (IsPlayerAuthenticated())
-            GPSAndroid.ReportScore(id, val);
+            GPSAndroid.ReportScore(leaderboardID, val);
     }
     
     static void ListenForEvents()
