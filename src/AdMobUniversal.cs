@@ -145,15 +145,14 @@ public static class AdMobUniversal
 	{
 		// A zero dpi falls back to 170. For example, 1080x1920 px at 170 dpi is 6.35 x 11.29 in,
 		// so the diagonal is about 12.96 in.
-		float screenInchSize = Screen.dpi;
-		if (Mathf.Approximately (screenInchSize, 0))
-			screenInchSize = 170;
+		float dpi = Screen.dpi;
+		if (Mathf.Approximately (dpi, 0))
+			dpi = 170;
 
-		float inchHeight = Screen.height / screenInchSize;
-		float inchWidth = Screen.width / screenInchSize;
+		float inchHeight = Screen.height / dpi;
+		float inchWidth = Screen.width / dpi;
 
-		float screenDiagonalInchSize = Mathf.Sqrt (Mathf.Pow (inchHeight, 2) + Mathf.Pow (inchWidth, 2));
-		return screenDiagonalInchSize;
+		return Mathf.Sqrt (Mathf.Pow (inchHeight, 2) + Mathf.Pow (inchWidth, 2));
 	}
 
 	static bool CanFitTabletBanner ()
