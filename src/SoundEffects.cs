@@ -42,29 +42,29 @@ public class SoundEffects : MonoBehaviour {
 		}
 		
 	}
-	int randomCombo(int ints)
+	int randomCombo(int index)
 	{
 		// Rerolls until the index differs from the last one; a single clip is played again.
-		if (ints == lastcombo && specialcombo.Length > 1)
+		if (index == lastcombo && specialcombo.Length > 1)
 		{
 
 			return randomCombo(UnityEngine.Random.Range(0, specialcombo.Length));
 		}
 		else
 		{
-			return ints;
+			return index;
 		}
 	}
 
 	public void StartSound()
 	{
-		int ints = UnityEngine.Random.Range(0,start.Length);
-		AudioSource.PlayClipAtPoint(start[ints],transform.position,PlayerPrefs.GetFloat("effectVolume",1));
+		int index = UnityEngine.Random.Range(0,start.Length);
+		AudioSource.PlayClipAtPoint(start[index],transform.position,PlayerPrefs.GetFloat("effectVolume",1));
 	}
 	
 	public void DeadSound()
 	{
-		int ints = UnityEngine.Random.Range(0,dead.Length);
-		AudioSource.PlayClipAtPoint(dead[ints],transform.position,PlayerPrefs.GetFloat("effectVolume",1));
+		int index = UnityEngine.Random.Range(0,dead.Length);
+		AudioSource.PlayClipAtPoint(dead[index],transform.position,PlayerPrefs.GetFloat("effectVolume",1));
 	}
 }
