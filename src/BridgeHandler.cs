@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// Lives across scenes and holds the score as text for menu labels.
+/// </summary>
 public class BridgeHandler : MonoBehaviour
 {
 
@@ -17,9 +20,6 @@ public class BridgeHandler : MonoBehaviour
             instance = this;
     }
 
-    /// <summary>
-    /// Lives across scenes and holds the score as text for menu labels.
-    /// </summary>
     public void ReportSurvivalScore(int score)
     {
         GameServices.ReportScore(score);
